@@ -1,0 +1,285 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using IDTechSDK;
+using Xunit;
+
+namespace L100.Tests
+{
+    /// <summary>
+    /// 001_L100Demo, driven through its tree of commands and its Execute handler.
+    /// </summary>
+    public class DemoTests
+    {
+        static FormHost Usb()
+        {
+            FormHost demo = new FormHost(new L100_Demo.Form1());
+            demo.Get<RadioButton>("rbL100").Checked = true;
+            demo.WaitFor("tbOutput", "Connected L100");
+            return demo;
+        }
+
+        static void Execute(FormHost demo, string command)
+        {
+            TreeView tree = demo.Get<TreeView>("tvCommands");
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(group => group.Nodes.Cast<TreeNode>()).Single(node => node.Text == command);
+            demo.Click("button1_Click");
+        }
+
+        [Fact]
+        public void Start_ShowsTheFourCommandGroups()
+        {
+            using (FormHost demo = new FormHost(new L100_Demo.Form1()))
+            {
+                TreeView tree = demo.Get<TreeView>("tvCommands");
+                Assert.Equal(new[] { "Device", "Pin", "Config", "LCD" }, tree.Nodes.Cast<TreeNode>().Select(node => node.Text));
+                Assert.Equal(new[] { 8, 6, 4, 8 }, tree.Nodes.Cast<TreeNode>().Select(node => node.Nodes.Count));
+            }
+        }
+
+        [Fact]
+        public void Usb_PrintsConnected()
+        {
+            using (FormHost demo = Usb())
+                Assert.Contains("To connect", demo.Text("tbOutput"));
+        }
+
+        [Fact]
+        public void Serial_ConnectsOnlyAtTheL100Port_AndReportsTheDefaultDevice()
+        {
+            Environment.SetEnvironmentVariable("L100_COM_PORT", "4");
+            try
+            {
+                using (FormHost demo = new FormHost(new L100_Demo.Form1()))
+                {
+                    demo.Set("serialPort", "3");
+                    demo.Get<RadioButton>("rbL100Serial").Checked = true;
+                    demo.WaitFor("tbOutput", "Failed to locate device on specified COM port");
+                    Assert.Contains("SDK Default Device =  UNKNOWN", demo.Text("tbOutput"));
+                    Assert.False(demo.Get<RadioButton>("rbL100Serial").Checked);
+
+                    demo.Set("serialPort", "4");
+                    demo.Get<ComboBox>("cbBaud").SelectedIndex = 3;
+                    demo.Get<RadioButton>("rbL100Serial").Checked = true;
+                    demo.WaitFor("tbOutput", "Connected L100 Serial");
+                    demo.WaitFor("tbOutput", "SDK Default Device =  L100 Serial");
+                    Assert.Equal("Universal SDK Demo:  L100 Serial", demo.Form.Text);
+
+                    demo.Click("btnCloseSerial_Click");
+                    demo.WaitFor("tbOutput", "Disconnected L100");
+                    Assert.False(demo.Get<RadioButton>("rbL100Serial").Checked);
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("L100_COM_PORT", null);
+            }
+        }
+
+        [Fact]
+        public void SdkVersion_ListsTheSdkAndTheParserDll()
+        {
+            using (FormHost demo = new FormHost(new L100_Demo.Form1()))
+            {
+                demo.Click("btnSDKVersion_Click");
+                Assert.Contains("SDK Version: 1.0.0.0\r\nDLL Versions:\r\nIDTechSDK, Version 1.0.0.0\r\nL100parse, Version 1.0.0.0\r\n", demo.Text("tbOutput"));
+            }
+        }
+
+        [Fact]
+        public void ClearLogs_EmptiesBothBoxes()
+        {
+            using (FormHost demo = Usb())
+            {
+                Execute(demo, "Firmware Version");
+                demo.Click("btnClearLogs_Click");
+                Assert.Equal("", demo.Text("tbOutput"));
+                Assert.Equal("", demo.Text("logOutput"));
+            }
+        }
+
+        [Fact]
+        public void Traffic_LogsEachFrameOutAndIn()
+        {
+            using (FormHost demo = Usb())
+            {
+                Execute(demo, "Get Serial Number");
+                Assert.Contains(" IN: 0203007846023cc003\r\n", demo.Text("logOutput"));
+                Assert.Contains(" OUT: 020b0006", demo.Text("logOutput"));
+            }
+        }
+
+        [Fact]
+        public void SendDataCommand_WrapsOrSendsAsTyped_AndShowsTheReply()
+        {
+            using (FormHost demo = Usb())
+            {
+                Execute(demo, "Send Data Command");
+                Assert.Contains("Send Command Response HEX: 4c313030303030303031\r\nSend Command Response ASCII: L100000001\r\n", demo.Text("tbOutput"));
+
+                demo.Get<CheckBox>("cbLRC").Checked = false;
+                demo.Set("tbCommand", "02 03 00 78 46 03 3d c1 03");
+                Execute(demo, "Send Data Command");
+                Assert.Contains("Send Command Response ASCII: L100\r\n", demo.Text("tbOutput"));
+
+                demo.Set("tbCommand", "784602");
+                Execute(demo, "Send Data Command");
+                Assert.Contains("Send Command Fail Error Code: 0x101: Frame check failed", demo.Text("tbOutput"));
+
+                demo.Get<CheckBox>("cbLRC").Checked = true;
+                demo.Set("tbCommand", "7899");
+                Execute(demo, "Send Data Command");
+                Assert.Contains("Send Command Fail Error Code: 0x102: Unknown command", demo.Text("tbOutput"));
+            }
+        }
+
+        [Fact]
+        public void Identity_FirmwareSerialAndModel()
+        {
+            using (FormHost demo = Usb())
+            {
+                Execute(demo, "Firmware Version");
+                Execute(demo, "Get Serial Number");
+                Execute(demo, "Get Model Number");
+                Assert.Contains("Firmware Ver: L100 V1.00 (stand-in)\r\nSerial Number: L100000001\r\nModel Number: L100\r\n", demo.Text("tbOutput"));
+            }
+        }
+
+        [Fact]
+        public void Reboot_Succeeds()
+        {
+            using (FormHost demo = Usb())
+            {
+                Execute(demo, "Reboot Device");
+                Assert.Contains("USB Reboot successfully", demo.Text("tbOutput"));
+            }
+        }
+
+        [Fact]
+        public void KeyStatus_PrintsSixKeyLines()
+        {
+            using (FormHost demo = Usb())
+            {
+                Execute(demo, "Get Key Status");
+                Assert.Contains("PIN DUKPT Key Loaded\r\nPIN Master Key NOT Loaded\r\nPIN Session Key NOT Loaded\r\n" +
+                    "MSR DUKPT Key NOT Loaded\r\nICC DUKPT Key NOT Loaded\r\nAdmin Key Loaded\r\n", demo.Text("tbOutput"));
+            }
+        }
+
+        [Fact]
+        public void DateTime_SetFromTheComputer_ReadsBackAsBcd()
+        {
+            using (FormHost demo = Usb())
+            {
+                Execute(demo, "Set Date/Time");
+                Execute(demo, "Get Date/Time");
+                Assert.Contains("Set Date Time Successful\r\nGet Date Time Successful " + DateTime.Now.ToString("yyyyMMdd"), demo.Text("tbOutput"));
+            }
+        }
+
+        [Fact]
+        public void StopAndSleepMode_Succeed()
+        {
+            using (FormHost demo = Usb())
+            {
+                Execute(demo, "Enter Stop Mode");
+                demo.Set("tbSleepMode", "30");
+                Execute(demo, "Set Sleep Mode");
+                Assert.Contains("Enter Stop Mode  successful\r\nSet Sleep Mode  successful\r\n", demo.Text("tbOutput"));
+            }
+        }
+
+        [Fact]
+        public void Beep_NeedsBothFields()
+        {
+            using (FormHost demo = Usb())
+            {
+                Execute(demo, "Send Beep");
+                demo.Set("tbDuration", "");
+                Execute(demo, "Send Beep");
+                Assert.Contains("Beep  successful\r\nMissing Required Parameters\r\n", demo.Text("tbOutput"));
+            }
+        }
+
+        [Fact]
+        public void Baud_SetThenGet_AndABlankEntryIsRefused()
+        {
+            using (FormHost demo = Usb())
+            {
+                ComboBox baud = demo.Get<ComboBox>("cbsetBaud");
+                baud.SelectedIndex = 5;
+                Execute(demo, "Set Baud");
+                Execute(demo, "Get Baud");
+                baud.SelectedIndex = 4;
+                Execute(demo, "Set Baud");
+                Assert.Contains("Set Baud Successful\r\nBaud Rate 19200\r\nInvalid Baud Rate Selected\r\n", demo.Text("tbOutput"));
+            }
+        }
+
+        [Fact]
+        public void Lcd_ShowsMessagesAndSavedPrompts_OnThePadsLines()
+        {
+            using (FormHost demo = Usb())
+            {
+                string display = FormHost.PadConsole(() =>
+                {
+                    demo.Set("tbLCDPrompt", "2");
+                    demo.Set("tbLCDMessage", "THANK YOU");
+                    Execute(demo, "Save Prompt");
+                    demo.Set("tblcdLine", "3");
+                    Execute(demo, "Display Prompt");
+                    demo.Set("tbLCDMessage", "SmartPIN L100 Ready");
+                    Execute(demo, "Display Message");
+                    Execute(demo, "Clear Line #");
+                    Execute(demo, "Clear Display");
+                });
+                Assert.Equal("L100 display line 3: THANK YOU\nL100 display line 3: SmartPIN L100 Ready\nL100 display line 3: \nL100 display cleared\n", display.Replace("\r", ""));
+                Assert.Contains("Save Prompt Successful\r\nSave Prompt Successful\r\nDisplay Message Successful\r\n" +
+                    "Clear Line Number Successful\r\nClear Display Successful\r\n", demo.Text("tbOutput"));
+            }
+        }
+
+        [Fact]
+        public void Backlight_StatusReadsBackWhatWasSet()
+        {
+            using (FormHost demo = Usb())
+            {
+                Execute(demo, "Disable Backlight");
+                Execute(demo, "Backlight Status");
+                Execute(demo, "Enable Backlight");
+                Execute(demo, "Backlight Status");
+                Assert.Contains("Backlight Disabled Successful\r\nBacklight status: DISABLED\r\n" +
+                    "Backlight Enabled Successful\r\nBacklight status: ENABLED\r\n", demo.Text("tbOutput"));
+            }
+        }
+
+        [Fact]
+        public void Closing_ClosesTheLink()
+        {
+            FormHost demo = Usb();
+            demo.Dispose();
+            string version = "";
+            Assert.Equal(RETURN_CODE.RETURN_CODE_ERR_DISCONNECT, IDT_L100.SharedController.device_getFirmwareVersion(ref version));
+        }
+
+        [Fact]
+        public void Errors_NoConnection_AndRejectedParameters()
+        {
+            using (FormHost demo = new FormHost(new L100_Demo.Form1()))
+            {
+                Execute(demo, "Firmware Version");
+                Assert.Contains("Get Firmware Fail Error Code: 0xFF01: No device connected\r\n", demo.Text("tbOutput"));
+                Assert.Equal("", demo.Text("logOutput"));
+
+                demo.Get<RadioButton>("rbL100").Checked = true;
+                demo.Set("tbLCDPrompt", "9");
+                Execute(demo, "Display Prompt");
+                Assert.Contains("Save Prompt failed Error Code: 0x104: Prompt not saved\r\n", demo.Text("tbOutput"));
+                demo.Set("tblcdLine", "5");
+                Execute(demo, "Display Message");
+                Assert.Contains("Display Message failed Error Code: 0x103: Invalid or out of range parameter\r\n", demo.Text("tbOutput"));
+                Assert.Equal(RETURN_CODE.RETURN_CODE_INVALID_PARAMETER, IDT_Device.SharedController.config_setBaudRate(5));
+            }
+        }
+    }
+}

@@ -1,0 +1,110 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Xunit;
+
+namespace L100.Tests
+{
+    /// <summary>
+    /// 001_L100Demo's PIN commands: the pad answers at once, and its result comes later, unasked,
+    /// through the SDK and L100parse's IDTech_parse to the form's callback.
+    /// </summary>
+    public class PinPadTests
+    {
+        static FormHost Usb(string keys)
+        {
+            FormHost demo = new FormHost(new L100_Demo.Form1());
+            demo.Get<RadioButton>("rbL100").Checked = true;
+            Environment.SetEnvironmentVariable("L100_KEYS", keys);
+            return demo;
+        }
+
+        static void Execute(FormHost demo, string command)
+        {
+            TreeView tree = demo.Get<TreeView>("tvCommands");
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(group => group.Nodes.Cast<TreeNode>()).Single(node => node.Text == command);
+            demo.Click("button1_Click");
+        }
+
+        [Fact]
+        public void EncryptedPin_FormatZeroBlock_AndTheKsnStepsByOne()
+        {
+            using (FormHost demo = Usb("1234"))
+            {
+                Execute(demo, "Get Encrypted PIN");
+                Assert.Contains("Enter Pin Executed Successful", demo.Text("tbOutput"));
+                demo.WaitFor("tbOutput", "PINBLOCK: 041225EEEEEEEEEE\r\n");
+                Execute(demo, "Get Encrypted PIN");
+                demo.Pump(1500);
+                int[] counters = Regex.Matches(demo.Text("tbOutput"), "KSN: FFFF0123456789([0-9A-F]{6})").Cast<Match>()
+                    .Select(match => Convert.ToInt32(match.Groups[1].Value, 16)).ToArray();
+                Assert.Equal(2, counters.Length);
+                Assert.Equal(counters[0] + 1, counters[1]);
+            }
+        }
+
+        [Fact]
+        public void KeyAndAmountEntry_PrintTheTypedKeys()
+        {
+            using (FormHost demo = Usb("4321"))
+            {
+                Execute(demo, "Prompt Key Entry");
+                Assert.Contains("Prompt for Key Entry Command Successful", demo.Text("tbOutput"));
+                demo.WaitFor("tbOutput", "Key Entry: 4321\r\n");
+                Environment.SetEnvironmentVariable("L100_KEYS", "1500");
+                Execute(demo, "Prompt Amt Entry");
+                demo.WaitFor("tbOutput", "Key Entry: 1500\r\n");
+            }
+        }
+
+        [Fact]
+        public void KeyEntry_FewerKeysThanTheMinimum_Fails()
+        {
+            using (FormHost demo = Usb("12"))
+            {
+                demo.Set("tbMinLength", "3");
+                Execute(demo, "Prompt Key Entry");
+                demo.WaitFor("tbOutput", "Transaction Failed: Entry failed: key count outside the limits\r\n");
+                Assert.DoesNotContain("Key Entry:", demo.Text("tbOutput"));
+            }
+        }
+
+        [Fact]
+        public void KeyEntry_NoKeys_TimesOut()
+        {
+            using (FormHost demo = Usb(null))
+            {
+                demo.Set("tbPinTimout", "1");
+                Execute(demo, "Prompt Key Entry");
+                demo.WaitFor("tbOutput", "Device Timeout\n");
+                Assert.DoesNotContain("Key Entry:", demo.Text("tbOutput"));
+            }
+        }
+
+        [Fact]
+        public void FunctionKey_PrintsTheKeyPressed()
+        {
+            using (FormHost demo = Usb("7"))
+            {
+                Execute(demo, "Get Function Key");
+                Assert.Contains("Get Function Key  successful", demo.Text("tbOutput"));
+                demo.WaitFor("tbOutput", "Key Entry: 7\r\n");
+            }
+        }
+
+        [Fact]
+        public void CancelPinEntry_NoResultFollows()
+        {
+            using (FormHost demo = Usb("1234"))
+            {
+                Execute(demo, "Prompt Key Entry");
+                Execute(demo, "Cancel PIN Entry");
+                Assert.Contains("Cancel PIN Entry  successful", demo.Text("tbOutput"));
+                demo.Pump(1500);
+                Assert.DoesNotContain("Key Entry:", demo.Text("tbOutput"));
+                Assert.DoesNotContain("Return Code:", demo.Text("tbOutput"));
+            }
+        }
+    }
+}
