@@ -11,19 +11,12 @@ namespace L100.Tests
     /// </summary>
     public class DemoTests
     {
-        static FormHost Usb()
+        internal static FormHost Usb()
         {
             FormHost demo = new FormHost(new L100_Demo.Form1());
             demo.Get<RadioButton>("rbL100").Checked = true;
             demo.WaitFor("tbOutput", "Connected L100");
             return demo;
-        }
-
-        static void Execute(FormHost demo, string command)
-        {
-            TreeView tree = demo.Get<TreeView>("tvCommands");
-            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(group => group.Nodes.Cast<TreeNode>()).Single(node => node.Text == command);
-            demo.Click("button1_Click");
         }
 
         [Fact]
@@ -91,7 +84,7 @@ namespace L100.Tests
         {
             using (FormHost demo = Usb())
             {
-                Execute(demo, "Firmware Version");
+                demo.Execute("Firmware Version");
                 demo.Click("btnClearLogs_Click");
                 Assert.Equal("", demo.Text("tbOutput"));
                 Assert.Equal("", demo.Text("logOutput"));
@@ -103,7 +96,7 @@ namespace L100.Tests
         {
             using (FormHost demo = Usb())
             {
-                Execute(demo, "Get Serial Number");
+                demo.Execute("Get Serial Number");
                 Assert.Contains(" IN: 0203007846023cc003\r\n", demo.Text("logOutput"));
                 Assert.Contains(" OUT: 020b0006", demo.Text("logOutput"));
             }
@@ -114,21 +107,21 @@ namespace L100.Tests
         {
             using (FormHost demo = Usb())
             {
-                Execute(demo, "Send Data Command");
+                demo.Execute("Send Data Command");
                 Assert.Contains("Send Command Response HEX: 4c313030303030303031\r\nSend Command Response ASCII: L100000001\r\n", demo.Text("tbOutput"));
 
                 demo.Get<CheckBox>("cbLRC").Checked = false;
                 demo.Set("tbCommand", "02 03 00 78 46 03 3d c1 03");
-                Execute(demo, "Send Data Command");
+                demo.Execute("Send Data Command");
                 Assert.Contains("Send Command Response ASCII: L100\r\n", demo.Text("tbOutput"));
 
                 demo.Set("tbCommand", "784602");
-                Execute(demo, "Send Data Command");
+                demo.Execute("Send Data Command");
                 Assert.Contains("Send Command Fail Error Code: 0x101: Frame check failed", demo.Text("tbOutput"));
 
                 demo.Get<CheckBox>("cbLRC").Checked = true;
                 demo.Set("tbCommand", "7899");
-                Execute(demo, "Send Data Command");
+                demo.Execute("Send Data Command");
                 Assert.Contains("Send Command Fail Error Code: 0x102: Unknown command", demo.Text("tbOutput"));
             }
         }
@@ -138,9 +131,9 @@ namespace L100.Tests
         {
             using (FormHost demo = Usb())
             {
-                Execute(demo, "Firmware Version");
-                Execute(demo, "Get Serial Number");
-                Execute(demo, "Get Model Number");
+                demo.Execute("Firmware Version");
+                demo.Execute("Get Serial Number");
+                demo.Execute("Get Model Number");
                 Assert.Contains("Firmware Ver: L100 V1.00 (stand-in)\r\nSerial Number: L100000001\r\nModel Number: L100\r\n", demo.Text("tbOutput"));
             }
         }
@@ -150,7 +143,7 @@ namespace L100.Tests
         {
             using (FormHost demo = Usb())
             {
-                Execute(demo, "Reboot Device");
+                demo.Execute("Reboot Device");
                 Assert.Contains("USB Reboot successfully", demo.Text("tbOutput"));
             }
         }
@@ -160,7 +153,7 @@ namespace L100.Tests
         {
             using (FormHost demo = Usb())
             {
-                Execute(demo, "Get Key Status");
+                demo.Execute("Get Key Status");
                 Assert.Contains("PIN DUKPT Key Loaded\r\nPIN Master Key NOT Loaded\r\nPIN Session Key NOT Loaded\r\n" +
                     "MSR DUKPT Key NOT Loaded\r\nICC DUKPT Key NOT Loaded\r\nAdmin Key Loaded\r\n", demo.Text("tbOutput"));
             }
@@ -171,8 +164,8 @@ namespace L100.Tests
         {
             using (FormHost demo = Usb())
             {
-                Execute(demo, "Set Date/Time");
-                Execute(demo, "Get Date/Time");
+                demo.Execute("Set Date/Time");
+                demo.Execute("Get Date/Time");
                 Assert.Contains("Set Date Time Successful\r\nGet Date Time Successful " + DateTime.Now.ToString("yyyyMMdd"), demo.Text("tbOutput"));
             }
         }
@@ -182,9 +175,9 @@ namespace L100.Tests
         {
             using (FormHost demo = Usb())
             {
-                Execute(demo, "Enter Stop Mode");
+                demo.Execute("Enter Stop Mode");
                 demo.Set("tbSleepMode", "30");
-                Execute(demo, "Set Sleep Mode");
+                demo.Execute("Set Sleep Mode");
                 Assert.Contains("Enter Stop Mode  successful\r\nSet Sleep Mode  successful\r\n", demo.Text("tbOutput"));
             }
         }
@@ -194,9 +187,9 @@ namespace L100.Tests
         {
             using (FormHost demo = Usb())
             {
-                Execute(demo, "Send Beep");
+                demo.Execute("Send Beep");
                 demo.Set("tbDuration", "");
-                Execute(demo, "Send Beep");
+                demo.Execute("Send Beep");
                 Assert.Contains("Beep  successful\r\nMissing Required Parameters\r\n", demo.Text("tbOutput"));
             }
         }
@@ -208,10 +201,10 @@ namespace L100.Tests
             {
                 ComboBox baud = demo.Get<ComboBox>("cbsetBaud");
                 baud.SelectedIndex = 5;
-                Execute(demo, "Set Baud");
-                Execute(demo, "Get Baud");
+                demo.Execute("Set Baud");
+                demo.Execute("Get Baud");
                 baud.SelectedIndex = 4;
-                Execute(demo, "Set Baud");
+                demo.Execute("Set Baud");
                 Assert.Contains("Set Baud Successful\r\nBaud Rate 19200\r\nInvalid Baud Rate Selected\r\n", demo.Text("tbOutput"));
             }
         }
@@ -225,13 +218,13 @@ namespace L100.Tests
                 {
                     demo.Set("tbLCDPrompt", "2");
                     demo.Set("tbLCDMessage", "THANK YOU");
-                    Execute(demo, "Save Prompt");
+                    demo.Execute("Save Prompt");
                     demo.Set("tblcdLine", "3");
-                    Execute(demo, "Display Prompt");
+                    demo.Execute("Display Prompt");
                     demo.Set("tbLCDMessage", "SmartPIN L100 Ready");
-                    Execute(demo, "Display Message");
-                    Execute(demo, "Clear Line #");
-                    Execute(demo, "Clear Display");
+                    demo.Execute("Display Message");
+                    demo.Execute("Clear Line #");
+                    demo.Execute("Clear Display");
                 });
                 Assert.Equal("L100 display line 3: THANK YOU\nL100 display line 3: SmartPIN L100 Ready\nL100 display line 3: \nL100 display cleared\n", display.Replace("\r", ""));
                 Assert.Contains("Save Prompt Successful\r\nSave Prompt Successful\r\nDisplay Message Successful\r\n" +
@@ -244,10 +237,10 @@ namespace L100.Tests
         {
             using (FormHost demo = Usb())
             {
-                Execute(demo, "Disable Backlight");
-                Execute(demo, "Backlight Status");
-                Execute(demo, "Enable Backlight");
-                Execute(demo, "Backlight Status");
+                demo.Execute("Disable Backlight");
+                demo.Execute("Backlight Status");
+                demo.Execute("Enable Backlight");
+                demo.Execute("Backlight Status");
                 Assert.Contains("Backlight Disabled Successful\r\nBacklight status: DISABLED\r\n" +
                     "Backlight Enabled Successful\r\nBacklight status: ENABLED\r\n", demo.Text("tbOutput"));
             }
@@ -267,16 +260,16 @@ namespace L100.Tests
         {
             using (FormHost demo = new FormHost(new L100_Demo.Form1()))
             {
-                Execute(demo, "Firmware Version");
+                demo.Execute("Firmware Version");
                 Assert.Contains("Get Firmware Fail Error Code: 0xFF01: No device connected\r\n", demo.Text("tbOutput"));
                 Assert.Equal("", demo.Text("logOutput"));
 
                 demo.Get<RadioButton>("rbL100").Checked = true;
                 demo.Set("tbLCDPrompt", "9");
-                Execute(demo, "Display Prompt");
+                demo.Execute("Display Prompt");
                 Assert.Contains("Save Prompt failed Error Code: 0x104: Prompt not saved\r\n", demo.Text("tbOutput"));
                 demo.Set("tblcdLine", "5");
-                Execute(demo, "Display Message");
+                demo.Execute("Display Message");
                 Assert.Contains("Display Message failed Error Code: 0x103: Invalid or out of range parameter\r\n", demo.Text("tbOutput"));
                 Assert.Equal(RETURN_CODE.RETURN_CODE_INVALID_PARAMETER, IDT_Device.SharedController.config_setBaudRate(5));
             }

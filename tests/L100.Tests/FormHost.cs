@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -45,6 +46,16 @@ namespace L100.Tests
         public void Click(string handler)
         {
             Form.GetType().GetMethod(handler, Members).Invoke(Form, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Selects 001_L100Demo's tree node and runs its Execute handler.
+        /// </summary>
+        public void Execute(string command)
+        {
+            TreeView tree = Get<TreeView>("tvCommands");
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(group => group.Nodes.Cast<TreeNode>()).Single(node => node.Text == command);
+            Click("button1_Click");
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Windows.Forms;
 using Xunit;
 
 namespace L100.Tests
@@ -14,17 +13,9 @@ namespace L100.Tests
     {
         static FormHost Usb(string keys)
         {
-            FormHost demo = new FormHost(new L100_Demo.Form1());
-            demo.Get<RadioButton>("rbL100").Checked = true;
+            FormHost demo = DemoTests.Usb();
             Environment.SetEnvironmentVariable("L100_KEYS", keys);
             return demo;
-        }
-
-        static void Execute(FormHost demo, string command)
-        {
-            TreeView tree = demo.Get<TreeView>("tvCommands");
-            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(group => group.Nodes.Cast<TreeNode>()).Single(node => node.Text == command);
-            demo.Click("button1_Click");
         }
 
         [Fact]
@@ -32,10 +23,10 @@ namespace L100.Tests
         {
             using (FormHost demo = Usb("1234"))
             {
-                Execute(demo, "Get Encrypted PIN");
+                demo.Execute("Get Encrypted PIN");
                 Assert.Contains("Enter Pin Executed Successful", demo.Text("tbOutput"));
                 demo.WaitFor("tbOutput", "PINBLOCK: 041225EEEEEEEEEE\r\n");
-                Execute(demo, "Get Encrypted PIN");
+                demo.Execute("Get Encrypted PIN");
                 demo.Pump(1500);
                 int[] counters = Regex.Matches(demo.Text("tbOutput"), "KSN: FFFF0123456789([0-9A-F]{6})").Cast<Match>()
                     .Select(match => Convert.ToInt32(match.Groups[1].Value, 16)).ToArray();
@@ -49,11 +40,11 @@ namespace L100.Tests
         {
             using (FormHost demo = Usb("4321"))
             {
-                Execute(demo, "Prompt Key Entry");
+                demo.Execute("Prompt Key Entry");
                 Assert.Contains("Prompt for Key Entry Command Successful", demo.Text("tbOutput"));
                 demo.WaitFor("tbOutput", "Key Entry: 4321\r\n");
                 Environment.SetEnvironmentVariable("L100_KEYS", "1500");
-                Execute(demo, "Prompt Amt Entry");
+                demo.Execute("Prompt Amt Entry");
                 demo.WaitFor("tbOutput", "Key Entry: 1500\r\n");
             }
         }
@@ -64,7 +55,7 @@ namespace L100.Tests
             using (FormHost demo = Usb("12"))
             {
                 demo.Set("tbMinLength", "3");
-                Execute(demo, "Prompt Key Entry");
+                demo.Execute("Prompt Key Entry");
                 demo.WaitFor("tbOutput", "Transaction Failed: Entry failed: key count outside the limits\r\n");
                 Assert.DoesNotContain("Key Entry:", demo.Text("tbOutput"));
             }
@@ -76,7 +67,7 @@ namespace L100.Tests
             using (FormHost demo = Usb(null))
             {
                 demo.Set("tbPinTimout", "1");
-                Execute(demo, "Prompt Key Entry");
+                demo.Execute("Prompt Key Entry");
                 demo.WaitFor("tbOutput", "Device Timeout\n");
                 Assert.DoesNotContain("Key Entry:", demo.Text("tbOutput"));
             }
@@ -87,7 +78,7 @@ namespace L100.Tests
         {
             using (FormHost demo = Usb("7"))
             {
-                Execute(demo, "Get Function Key");
+                demo.Execute("Get Function Key");
                 Assert.Contains("Get Function Key  successful", demo.Text("tbOutput"));
                 demo.WaitFor("tbOutput", "Key Entry: 7\r\n");
             }
@@ -98,8 +89,8 @@ namespace L100.Tests
         {
             using (FormHost demo = Usb("1234"))
             {
-                Execute(demo, "Prompt Key Entry");
-                Execute(demo, "Cancel PIN Entry");
+                demo.Execute("Prompt Key Entry");
+                demo.Execute("Cancel PIN Entry");
                 Assert.Contains("Cancel PIN Entry  successful", demo.Text("tbOutput"));
                 demo.Pump(1500);
                 Assert.DoesNotContain("Key Entry:", demo.Text("tbOutput"));
