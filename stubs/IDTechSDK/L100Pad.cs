@@ -160,8 +160,7 @@ namespace IDTechSDK
                 case 0x5041: // PA message language min max timeout: amount entry
                     return startEntry(digits(), p[2], p[3], p[4], keyResult);
                 case 0x5046: // PF timeout: function key, the first key pressed
-                    string keys = Environment.GetEnvironmentVariable("L100_KEYS") ?? "";
-                    return startEntry(keys.Substring(0, Math.Min(1, keys.Length)), 1, 1, p[0], key => ack(Encoding.ASCII.GetBytes(key)));
+                    return startEntry(new string(keys().Take(1).ToArray()), 1, 1, p[0], key => ack(Encoding.ASCII.GetBytes(key)));
                 case 0x5043: // PC: cancel the entry
                     cancelEntry();
                     return ack();
@@ -196,9 +195,14 @@ namespace IDTechSDK
             Console.WriteLine("L100 display cleared");
         }
 
+        private static string keys()
+        {
+            return Environment.GetEnvironmentVariable("L100_KEYS") ?? "";
+        }
+
         private static string digits()
         {
-            return new string((Environment.GetEnvironmentVariable("L100_KEYS") ?? "").Where(char.IsDigit).ToArray());
+            return new string(keys().Where(char.IsDigit).ToArray());
         }
 
         /// <summary>
