@@ -628,7 +628,7 @@ namespace L100_parse
             {
                 if (Common.getHexStringFromBytes(resData).Equals("0204000657465047f303"))
                     return;
-                if ((resData[0] != 2) && (resData[resData.Length - 1] != 3))
+                if ((resData[0] != 2) || (resData[resData.Length - 1] != 3))
                     return;
 
                 if (resData.Length == 43)
@@ -690,7 +690,7 @@ namespace L100_parse
 							resData = new byte[ss.Length];
 							Array.Copy(ss, resData, resData.Length);
 						}
-						if (resData[5] == 0x07) {
+						else if (resData[5] == 0x07) {
 							cData.emv_resultCode = EMV_RESULT_CODE.EMV_RESULT_CODE_BYPASS;
 							byte[] ss = new byte[resData.Length-10];
 							Array.Copy(resData, 7, ss, 0, ss.Length);
@@ -1283,7 +1283,7 @@ namespace L100_parse
                                                 int emvLength = resData[pos++];
                                                 if (emvLength == 0x81)
                                                     emvLength = resData[pos++];
-                                                if (emvLength == 0x82)
+                                                else if (emvLength == 0x82)
                                                 {
                                                     byte hByte = resData[pos++];
                                                     byte lByte = resData[pos++];
@@ -1473,7 +1473,7 @@ namespace L100_parse
                                             int emvLength = resData[pos++];
                                             if (emvLength == 0x81)
                                                 emvLength = resData[pos++];
-                                            if (emvLength == 0x82)
+                                            else if (emvLength == 0x82)
                                             {
                                                 byte hByte = resData[pos++];
                                                 byte lByte = resData[pos++];

@@ -69,6 +69,7 @@ namespace L100.Tests
 
             byte[] keys = Enumerable.Repeat((byte)0xFF, 24).ToArray();
             new byte[] { 0x02, 0x12, 0x00, 0x06, 0x05, 0x12, 0x34, 0x5F }.CopyTo(keys, 0);
+            keys[23] = 0x03;
             Assert.Equal("12345", PinpadResult(keys).pin_KeyEntry);
 
             Assert.Equal("7", PinpadResult(Bytes(new byte[] { 0x02, 0x02, 0x00, 0x06 }, "7", new byte[] { 0x00, 0x00, 0x03 })).pin_KeyEntry);
@@ -110,6 +111,17 @@ namespace L100.Tests
             Assert.Equal(";4111111111111111=2512101?", call.CardData.msr_track2);
             Assert.Null(call.CardData.msr_track3);
             Assert.False(IDT_Device.cardSwiped);
+        }
+
+        [Fact]
+        public void DeclinedResponse_KeepsItsResultCode_AndItsTracks()
+        {
+            IDTech_parse.processReceivedData(IDT_DEVICE_Types.AUGUSTA_S_SERIES, Bytes(new byte[] { 0x02, 0x2F, 0x00, 0x06, 0x00, 0x11, 0x00, 0x00 },
+                new byte[] { 0x02, 0x00, 0x00, 0x00, 0x1A, 0x07, 0x00, 0x00, 0x00 }, ";4111111111111111=2512101?;12345?", new byte[] { 0x00, 0x00, 0x03 }));
+            Call call = Assert.Single(calls);
+            Assert.Equal(EMV_RESULT_CODE.EMV_RESULT_CODE_DECLINED, call.CardData.emv_resultCode);
+            Assert.Equal(";4111111111111111=2512101?", call.CardData.msr_track2);
+            Assert.Equal(";12345?", call.CardData.msr_track3);
         }
 
         [Fact]
