@@ -221,17 +221,19 @@ namespace L100_Simple_Demo
             else if (rbCOMM.Checked)
             {
                 bool serialSetup = false;
+                int comPort;
+                bool validPort = int.TryParse(tbCOMPort.Text, out comPort);
                 // "Default" uses the overload without a baud rate. Any other item is parsed, so
                 // "115200" becomes 115200.
                 if (cbBaud.SelectedIndex == 0)
                 {
-                    // The port box must hold a whole number such as "1". Convert.ToInt32 throws
-                    // FormatException on other text, including an empty box.
-                    serialSetup = IDT_Device.useSerialPort(IDT_DEVICE_Types.IDT_DEVICE_L100, DEVICE_PROTOCOL_Types.CMD_TEXT, Convert.ToInt32(tbCOMPort.Text), false);
+                    // The port box must hold a whole number such as "1". Other text, including an
+                    // empty box, opens no port and is reported as a failure below.
+                    serialSetup = validPort && IDT_Device.useSerialPort(IDT_DEVICE_Types.IDT_DEVICE_L100, DEVICE_PROTOCOL_Types.CMD_TEXT, comPort, false);
                 }
                 else
                 {
-                    serialSetup = IDT_Device.useSerialPort(IDT_DEVICE_Types.IDT_DEVICE_L100, DEVICE_PROTOCOL_Types.CMD_TEXT, Convert.ToInt32(tbCOMPort.Text), Convert.ToInt32(cbBaud.SelectedItem), false);
+                    serialSetup = validPort && IDT_Device.useSerialPort(IDT_DEVICE_Types.IDT_DEVICE_L100, DEVICE_PROTOCOL_Types.CMD_TEXT, comPort, Convert.ToInt32(cbBaud.SelectedItem), false);
                 }
                 // On failure the device type falls back to unknown over USB with raw protocol. On
                 // success it is set to L100 over UART with CMD_TEXT, the protocol passed to

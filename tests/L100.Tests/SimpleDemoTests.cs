@@ -28,6 +28,12 @@ namespace L100.Tests
                 demo.WaitFor("tbOutput", "DefaultDeviceTypeChange\r\n\r\nFailed to locate device Pro on specified COM port");
 
                 demo.Get<RadioButton>("rbUSB").Checked = true;
+                demo.Set("tbCOMPort", "");
+                int shown = demo.Text("tbOutput").Length;
+                demo.Get<RadioButton>("rbCOMM").Checked = true;
+                Assert.Contains("Failed to locate device Pro on specified COM port", demo.Text("tbOutput").Substring(shown));
+
+                demo.Get<RadioButton>("rbUSB").Checked = true;
                 demo.Set("tbCOMPort", "1");
                 demo.Get<ComboBox>("cbBaud").SelectedIndex = 6;
                 demo.Get<RadioButton>("rbCOMM").Checked = true;
