@@ -7,7 +7,7 @@ using Xunit;
 namespace L100.Tests
 {
     /// <summary>
-    /// 001_L100Demo, driven through its tree of commands and its Execute handler.
+    /// L100_Demo, driven through its tree of commands and its Execute handler.
     /// </summary>
     public class DemoTests
     {

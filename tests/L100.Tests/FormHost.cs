@@ -49,7 +49,7 @@ namespace L100.Tests
         }
 
         /// <summary>
-        /// Selects 001_L100Demo's tree node and runs its Execute handler.
+        /// Selects L100_Demo's tree node and runs its Execute handler.
         /// </summary>
         public void Execute(string command)
         {

@@ -6,7 +6,7 @@ using Xunit;
 namespace L100.Tests
 {
     /// <summary>
-    /// 001_L100Demo's PIN commands: the pad answers at once, and its result comes later, unasked,
+    /// L100_Demo's PIN commands: the pad answers at once, and its result comes later, unasked,
     /// through the SDK and L100parse's IDTech_parse to the form's callback.
     /// </summary>
     public class PinPadTests

@@ -5,7 +5,7 @@ using Xunit;
 namespace L100.Tests
 {
     /// <summary>
-    /// 003_L100SimpleDemo, driven through its radios and buttons.
+    /// L100_Simple_Demo, driven through its radios and buttons.
     /// </summary>
     public class SimpleDemoTests
     {
