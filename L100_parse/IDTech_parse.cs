@@ -23,12 +23,12 @@ namespace L100_parse
 
             switch (resData[0])
             {
-                case (byte)0x80:
+                case 0x80:
                     {
                         cData.msr_cardType = CAPTURE_ENCODE_TYPE.CARD_SWIPE_ENHANCED_ENCRYPTION;
                         break;
                     }
-                case (byte)0x81:
+                case 0x81:
                     {
                         cData.msr_cardType = CAPTURE_ENCODE_TYPE.CARD_OPEN_PROTOCOL_ENHANCED_ENCRYPTION;
                         break;
@@ -274,20 +274,20 @@ namespace L100_parse
             if (resData.Length < 11)
                 return;
 
-            if ((resData[0] & (byte)0x02) == 0x02)
+            if ((resData[0] & 0x02) == 0x02)
             {
                 cData.msr_captureEncryptType = CAPTURE_ENCRYPT_TYPE.ENCRYPTION_AES128;
             }
-            if ((resData[0] & (byte)0x02) == 0x00)
+            if ((resData[0] & 0x02) == 0x00)
             {
                 cData.msr_captureEncryptType = CAPTURE_ENCRYPT_TYPE.ENCRYPTION_TDES;
             }
 
-            cData.msr_captureEncodeStatus = (int)resData[5];
+            cData.msr_captureEncodeStatus = resData[5];
 
-            int track1Length = (int)resData[6];
-            int track2Length = (int)resData[7];
-            int track3Length = (int)resData[8];
+            int track1Length = resData[6];
+            int track2Length = resData[7];
+            int track3Length = resData[8];
 
             char sFormat = (char)resData[9];
             char eFormat = (char)resData[10];
@@ -595,7 +595,7 @@ namespace L100_parse
                     return;
             }
 
-            if ((IDT_Device._protocolType == DEVICE_PROTOCOL_Types.PROTOCOL_SSH) && ((resData != null) && (resData.Length == 1) && (resData[0] == (byte)0x18)))
+            if ((IDT_Device._protocolType == DEVICE_PROTOCOL_Types.PROTOCOL_SSH) && ((resData != null) && (resData.Length == 1) && (resData[0] == 0x18)))
             {
                 IDT_Device.sharedController.msr_cancelMSRSwipe();
                 cData.Event = EVENT_TRANSACTION_DATA_Types.EVENT_MSR_DATA_READY;
@@ -644,7 +644,7 @@ namespace L100_parse
                 {
                     cData.Event = EVENT_TRANSACTION_DATA_Types.EVENT_PIN_ENTRY_DATA_READY;
                     string pinEntry = Common.getHexStringFromBytes(resData);
-                    cData.pin_KeyEntry = pinEntry.Substring(10, Math.Min((int)resData[4], pinEntry.Length - 10));
+                    cData.pin_KeyEntry = pinEntry.Substring(10, Math.Min(resData[4], pinEntry.Length - 10));
                     IDT_Device.sendCallback(DeviceState.NONE, null, cData, null, rc);
                     IDT_Device.pinpadEvent = false;
                     return;
@@ -750,7 +750,7 @@ namespace L100_parse
                         return;
                     }
                 }
-            if ((resData.Length == 1) && (resData[0] == (byte)0x83))
+            if ((resData.Length == 1) && (resData[0] == 0x83))
             {
                 if (IDT_Device.cardSwiped)
                 {
@@ -1150,7 +1150,7 @@ namespace L100_parse
                             byte[] deviceSN = new byte[resData.Length - 1];
                             for (int i = 0; i < deviceSN.Length; i++)
                             {
-                                deviceSN[i] = (byte)resData[i + 1];
+                                deviceSN[i] = resData[i + 1];
                             }
 
                             if (IDT_Device.IsEligible(deviceSN) == false)
