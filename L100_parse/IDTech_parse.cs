@@ -687,15 +687,13 @@ namespace L100_parse
 							cData.emv_resultCode = EMV_RESULT_CODE.EMV_RESULT_CODE_DECLINED;
 							byte[] ss = new byte[resData.Length-11];
 							Array.Copy(resData, 8, ss, 0, ss.Length);
-							resData = new byte[ss.Length];
-							Array.Copy(ss, resData, resData.Length);
+							resData = ss;
 						}
 						else if (resData[5] == 0x07) {
 							cData.emv_resultCode = EMV_RESULT_CODE.EMV_RESULT_CODE_BYPASS;
 							byte[] ss = new byte[resData.Length-10];
 							Array.Copy(resData, 7, ss, 0, ss.Length);
-							resData = new byte[ss.Length];
-							Array.Copy(ss, resData, resData.Length);
+							resData = ss;
 						}
 						needs_reset = true;
 					}
@@ -1116,17 +1114,13 @@ namespace L100_parse
 						} else {
 							if ((resData.Length > 10) && (IDT_Device.isMSREncryptionEnabled) && (IDT_Device.isCheckDataKeyExist))
 							{
-								byte[] ss = new byte[resData.Length];
-								Array.Copy(resData, 0, ss, 0, ss.Length);
-								parserEnhancedEncryptionMSRFormat (cData, ss, 20);
+								parserEnhancedEncryptionMSRFormat (cData, resData, 20);
 							}
 							else {
 								cData.msr_rawData = new byte[resData.Length - 9];
 								Array.Copy(resData, 9, cData.msr_rawData, 0, cData.msr_rawData.Length);
 
-								byte[] ss = new byte[resData.Length];
-								Array.Copy(resData, 0, ss, 0, ss.Length);
-								parserPlaintextNGAMSRFormat(cData, ss);
+								parserPlaintextNGAMSRFormat(cData, resData);
 							}
 						}
                     }
@@ -1134,8 +1128,7 @@ namespace L100_parse
                     {
 					    if ((resData [resData.Length - 1] == 0x0d) && (resData [0] != 0x00)) {
 
-						    byte[] r = (byte [])resData.Clone ();
-						    resData = null;
+						    byte[] r = resData;
 						    resData = new byte[r.Length + 1];
 						    Buffer.BlockCopy (r, 0, resData, 1, r.Length);
 						    resData [0] = 0x00;
