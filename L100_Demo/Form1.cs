@@ -139,10 +139,10 @@ namespace L100_Demo
             if (comm == null)
                 comm = Profile.getComm(type, DEVICE_INTERFACE_Types.IDTECH_DEVICE_BLUETOOTH_HID_CONNECTION, "");
 
-            // These stay 0 when no comm object is found, and that 0 is what IDT_DEVICE_String
-            // receives below.
-            DEVICE_INTERFACE_Types connection = 0;
-            DEVICE_PROTOCOL_Types protocol = 0;
+            // These stay NOTSET when no comm object is found, and that NOTSET is what
+            // IDT_DEVICE_String receives below.
+            DEVICE_INTERFACE_Types connection = DEVICE_INTERFACE_Types.NOTSET;
+            DEVICE_PROTOCOL_Types protocol = DEVICE_PROTOCOL_Types.NOT_SET;
 
             if (comm != null)
             {
