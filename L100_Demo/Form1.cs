@@ -501,7 +501,7 @@ namespace L100_Demo
             if (command.Equals("Get Date/Time"))
                 btngetDateTime_Click(null, null);
             if (command.Equals("Enter Stop Mode"))
-                btnenterSleepMode_Click(null, null);
+                btnenterStopMode_Click(null, null);
             if (command.Equals("Set Sleep Mode"))
                 btnsetSleepMode_Click(null, null);
             if (command.Equals("Prompt Key Entry"))
@@ -972,7 +972,7 @@ namespace L100_Demo
         /// <summary>
         /// Request device immediatly go to sleep without delay.
         /// </summary>
-        private void btnenterSleepMode_Click(object sender, EventArgs e)
+        private void btnenterStopMode_Click(object sender, EventArgs e)
         {
             // Reached from the "Enter Stop Mode" tree node.
             RETURN_CODE rt = IDT_L100.SharedController.device_enterStopMode();
